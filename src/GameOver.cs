@@ -82,7 +82,7 @@ public class GameOver : MonoBehaviour {
 			GoogleMobileAdsDemoScript.instance.ShowInterstitial ();
 		}
 		source.PlayOneShot (clip, 1);
-		if (PlayerPrefs.GetInt ("Level") < 10) 
+		if (PlayerPrefs.GetInt ("Level") < 20) 
 		{
 			SceneManager.LoadScene ("Level Selection");
 			PlayerPrefs.SetInt ("ShowRateUsPanel" , 1);
