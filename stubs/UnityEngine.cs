@@ -16,7 +16,7 @@ namespace UnityEngine
 		public string name;
 		public bool activeSelf = true;
 		public Transform transform;
-		public readonly List<Component> components = new List<Component>();
+		readonly List<Component> components = new List<Component>();
 
 		public GameObject(string name)
 		{
