@@ -9,9 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class Object { }
-
-	public class GameObject : Object
+	public class GameObject
 	{
 		public string name;
 		public bool activeSelf = true;
@@ -47,7 +45,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Component : Object
+	public class Component
 	{
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
@@ -95,7 +93,7 @@ namespace UnityEngine
 		public static Camera main;
 		public Camera() { main = this; }
 	}
-	public class AudioClip : Object { }
+	public class AudioClip { }
 	public class AudioSource : Behaviour { public void PlayOneShot(AudioClip clip, float volumeScale) { } }
 	public static class AudioListener { public static float volume = 1; }
 	public static class Time { public static float timeScale = 1, deltaTime; }
