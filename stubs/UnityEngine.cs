@@ -123,7 +123,6 @@ namespace UnityEngine
 		// The keys the host holds down this frame.
 		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		public static bool GetKeyDown(KeyCode key) => held.Contains(key);
-		public static bool GetKey(KeyCode key) => held.Contains(key);
 	}
 
 	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
