@@ -5,11 +5,11 @@ using UnityEngine.SceneManagement;
 /*
 	This script manages all buttons in the VehicleSelect Scene
 */
+/// <summary>
+/// Handles the truck selection screen: browsing, buying, free cash and starting play.
+/// </summary>
 public class CarChange : MonoBehaviour {
 
-	/// <summary>
-	/// Handles the truck selection screen: browsing, buying, free cash and starting play.
-	/// </summary>
 	[Header("Vehicle Selection Menu")]
 	public Text totalEarningTxt;
 
@@ -25,9 +25,6 @@ public class CarChange : MonoBehaviour {
 
 	[Header("Sounds Effects")]
 	public AudioClip click;
-	/// <summary>
-	/// Sound preference 1 mutes all audio and 0 plays it at full volume.
-	/// </summary>
 	Camera mainCamera;
 	bool isLocked;
 	bool isExit;

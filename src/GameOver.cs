@@ -6,11 +6,11 @@ using UnityEngine.UI;
 	This script manages if the game is over or not.
 */
 
+/// <summary>
+/// Shows the result of the last level and adds its earnings to the total.
+/// </summary>
 public class GameOver : MonoBehaviour {
 
-	/// <summary>
-	/// Shows the result of the last level and adds its earnings to the total.
-	/// </summary>
 	public GameObject crash , timeUp , levelComplete , loading , nextButton , restartButton , netWorkpb;
 	public Text totalEarningTxt , timeTxt;
 	int totalEarning = 0;

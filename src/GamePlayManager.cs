@@ -6,10 +6,10 @@ using UnityEngine.UI;
 	This script manages game play
 */
 
+/// <summary>
+/// Places the chosen truck and the current level's points when the scene loads.
+/// </summary>
 public class GamePlayManager : MonoBehaviour {
-	/// <summary>
-	/// Places the chosen truck and the current level's points when the scene loads.
-	/// </summary>
 	public static GamePlayManager instance;
 	public GameObject spawn_Points_Holder;
 	public GameObject parking_Points_Holder;
