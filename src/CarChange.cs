@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /*
-	This script manages all buttons in the VehicleSelect Scene
+	This script manages all buttons in the Truck Selection Scene
 */
 /// <summary>
 /// Handles the truck selection screen: browsing, buying, free cash and starting play.
