@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class Jobs
+public class SceneTests
 {
 	// Writes the saved values, as the user does, then loads the scene and runs its first frame.
 	static void Open(string scene, string prefs)
